@@ -3470,7 +3470,7 @@ namespace Welririx.Billing
 			IDepositAdjustmentCollection objDepositAdjustments = NewComponent(_DEPOSITADJUSTMENTS_Moniker, CurrentUser) as IDepositAdjustmentCollection;
 			if (objDepositAdjustments != null)
 			{
-				result += objDepositAdjustments.LoadDepositAdjustmentDetails(p_arrDepositAdjustmentKey, out p_dTableAdjustment);
+				result += objDepositAdjustments.LoadDepositAdjustmentDetails(p_arrDepositAdjustmentKey, ref p_dTableAdjustment);
 				if (result.IsSuccess)
 				{
 					if (p_dTableAdjustment.Rows.Count > 0)
@@ -3564,8 +3564,8 @@ namespace Welririx.Billing
 
 			if (bill.DueDate != storedBill.DueDate && result.IsSuccess && storedBill.DueDate == storedBill.DelinquentDate)
 			{
-				TimeSpan difference = storedBill.DueDate - bill.DueDate;
-				bill.DelinquentDate.Add(difference);
+				TimeSpan difference = bill.DueDate - storedBill.DueDate;
+				bill.DelinquentDate = bill.DelinquentDate.Add(difference);
 			}
 			return result;
 		}

@@ -1,0 +1,8 @@
+namespace Welririx.Billing
+{
+	/// <summary>A deposit adjustment.</summary>
+	public class DepositAdjustment
+	{
+		public int DepositAdjustmentKey { get; set; }
+	}
+}

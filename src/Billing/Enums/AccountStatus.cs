@@ -1,0 +1,9 @@
+namespace Welririx.Billing
+{
+	public enum AccountStatus
+	{
+		Active,
+		Closed,
+		Destroyed
+	}
+}

@@ -1,0 +1,9 @@
+namespace Welririx.Billing
+{
+	public enum BillRunType
+	{
+		None,
+		/// <summary>A cycle run.</summary>
+		C
+	}
+}

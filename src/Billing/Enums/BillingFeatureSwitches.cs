@@ -1,0 +1,7 @@
+namespace Welririx.Billing
+{
+	public enum BillingFeatureSwitches
+	{
+		BudgetBilling
+	}
+}

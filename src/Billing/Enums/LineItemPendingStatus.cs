@@ -1,0 +1,8 @@
+namespace Welririx.Billing
+{
+	public enum LineItemPendingStatus
+	{
+		Active,
+		Disputed
+	}
+}

@@ -1,0 +1,11 @@
+namespace Welririx.Billing
+{
+	public enum LineItemSetupTypeIndicator
+	{
+		Service,
+		Deposit,
+		UtilityServiceDemand,
+		UtilityServiceService,
+		EarlyPaymentDiscount
+	}
+}

@@ -1,0 +1,10 @@
+namespace Welririx.Billing
+{
+	public enum TransactionType
+	{
+		LineItem,
+		Payment,
+		Adjustment,
+		Rebate
+	}
+}

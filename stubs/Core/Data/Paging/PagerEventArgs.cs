@@ -1,0 +1,15 @@
+// Stand-in for the Welririx framework (not the product): arguments of a collection's AfterPage event.
+using System;
+
+namespace Welririx.Core.Data.Paging
+{
+	public class PagerEventArgs : EventArgs
+	{
+		public PagerEventArgs(IPager p_pager)
+		{
+			Pager = p_pager;
+		}
+
+		public IPager Pager { get; private set; }
+	}
+}

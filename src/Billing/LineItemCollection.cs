@@ -21,8 +21,12 @@ namespace Welririx.Billing
 		#endregion
 
 		#region Events
-		/// <summary>Raised after a page change; the collection loads all its items at once, so it has no pages.</summary>
-		public event EventHandler<PagerEventArgs> AfterPage;
+		/// <summary>After a page change. The collection loads all its items at once and has no pages, so it is never raised.</summary>
+		public event EventHandler<PagerEventArgs> AfterPage
+		{
+			add { }
+			remove { }
+		}
 		#endregion
 
 		#region Properties

@@ -649,7 +649,7 @@ namespace Welririx.Billing
 				int intIndex = sBatchTraceNumber.IndexOf("-", 1);
 				if (intIndex > 0)
 				{
-					string sPayBatchNumber = sBatchTraceNumber.Substring(1, intIndex - 1);
+					string sPayBatchNumber = sBatchTraceNumber.Substring(0, intIndex);
 					string sTraceNumber = sBatchTraceNumber.Substring(intIndex + 1);
 					IPayment objPayment = NewComponent(
 						_PAYMENT_Moniker, CurrentUser) as IPayment;

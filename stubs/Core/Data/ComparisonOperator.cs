@@ -1,0 +1,9 @@
+// Stand-in for the Welririx framework (not the product): how a search condition compares.
+namespace Welririx.Core.Data
+{
+	public enum ComparisonOperator
+	{
+		Equal,
+		NotEqual
+	}
+}

@@ -25,7 +25,7 @@ namespace Welririx.Search
 				search.ID = "SearchCombo";
 				form.Controls.Add(search);
 			}
-			Controls.Add(new LiteralControl("<!DOCTYPE html>\n<html><head><title>Search</title></head><body>"));
+			Controls.Add(new LiteralControl("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\" /><title>Search</title></head><body>"));
 			Controls.Add(form);
 			Controls.Add(new LiteralControl("</body></html>"));
 		}

@@ -49,7 +49,7 @@ namespace Welririx.Web
 				? string.Join(" ", applet.Page.Commands.OfType<CmdShowMessageBox>().Select(p_box => p_box.Text))
 				: result.Message;
 			p_context.Response.ContentType = "text/html";
-			p_context.Response.Write("<!DOCTYPE html>\n<html><head><title>" + HttpUtility.HtmlEncode(moniker) + "</title></head><body><div id=\""
+			p_context.Response.Write("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\" /><title>" + HttpUtility.HtmlEncode(moniker) + "</title></head><body><div id=\""
 				+ (result.IsSuccess ? "wxDialog" : "wxError") + "\">" + HttpUtility.HtmlEncode(text.Length > 0 ? text : "The applet opened no window.") + "</div></body></html>");
 		}
 		#endregion

@@ -64,6 +64,14 @@ namespace Welririx.Billing.Tests
 			Assert.True(result.IsSuccess, result.Message);
 		}
 
+		public static string Scalar(string p_sql, params object[] p_args)
+		{
+			object value;
+			Result result = Db.Scalar(p_sql, out value, p_args);
+			Assert.True(result.IsSuccess, result.Message);
+			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		private static void Run(string p_file, string p_args)
 		{
 			ProcessStartInfo info = new ProcessStartInfo(p_file, p_args);

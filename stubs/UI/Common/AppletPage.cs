@@ -90,7 +90,8 @@ namespace Welririx.UI.Common
 				BindIn();
 				result += Dispatch(Request.Form["__EVENTTARGET"] ?? string.Empty, Request.Form["__EVENTARGUMENT"] ?? string.Empty);
 			}
-			if (!result.IsSuccess)
+			// A failure shows its message; so does an information or warning that has one, such as a refusal.
+			if (!result.IsSuccess || (result.Message.Length > 0 && !result.IsNoDataFound))
 				m_error = result.Message;
 		}
 

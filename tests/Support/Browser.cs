@@ -67,18 +67,24 @@ namespace Welririx.Billing.Tests
 			return match.Success ? match.Groups[1].Value : p_id;
 		}
 
-		/// <summary>The value of the text box whose name ends with p_id.</summary>
+		/// <summary>The value of the text box whose name ends with p_id, enabled or not.</summary>
 		public string Value(string p_id)
 		{
-			Dictionary<string, string> fields = FormFields();
-			string value;
-			return fields.TryGetValue(Name(p_id), out value) ? value : null;
+			Match input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*" + Regex.Escape(p_id) + "\"[^>]*>");
+			return input.Success ? WebUtility.HtmlDecode(Attribute(input.Value, "value") ?? "") : null;
+		}
+
+		/// <summary>Whether the text box whose name ends with p_id can be edited.</summary>
+		public bool Enabled(string p_id)
+		{
+			Match input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*" + Regex.Escape(p_id) + "\"[^>]*>");
+			return input.Success && !input.Value.Contains("disabled");
 		}
 
 		/// <summary>The page's text without tags.</summary>
 		public string Text
 		{
-			get { return WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Html, "<script.*?</script>|<input[^>]*type=\"hidden\"[^>]*>", "", RegexOptions.Singleline), "<[^>]+>", " ")).Replace('\u00a0', ' '); }
+			get { return Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Html, "<script.*?</script>|<input[^>]*type=\"hidden\"[^>]*>", "", RegexOptions.Singleline), "<[^>]+>", " ")).Replace('\u00a0', ' '), "\\s+", " "); }
 		}
 
 		private Dictionary<string, string> FormFields()

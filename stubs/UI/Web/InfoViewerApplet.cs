@@ -1,5 +1,6 @@
 // Stand-in for the Welririx framework (not the product): the base of an applet that shows one record at a time, with tabs and Previous/Next.
 using System.Collections.Generic;
+using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
@@ -40,7 +41,15 @@ namespace Welririx.UI.Web
 			TabPane pane = FindControl(p_tabControlId) as TabPane;
 			TabPage page = pane == null ? null : ControlFinder.Find(pane, p_tabPageId) as TabPage;
 			if (page != null)
+			{
+				// The pane holds the content of the page it shows only
 				pane.SelectedTab = page.ID;
+				foreach (TabPage other in pane.Controls.OfType<TabPage>().Where(p_other => p_other != page))
+				{
+					Forget(other, false);
+					other.Controls.Clear();
+				}
+			}
 			return Fill(page, p_url);
 		}
 

@@ -25,7 +25,7 @@ namespace Welririx.Billing
 		{
 			TransactionNumber = BillingData.Int(p_row, "AccountTransactionKey");
 			TransactionDateTime = BillingData.Date(p_row, "TransactionDateTime");
-			TransactionBy = new Employee(BillingData.Int(p_row, "TransactionByKey"), p_row);
+			TransactionBy = new Employee(p_row);
 			Payment = new Payment { PaymentKey = BillingData.Int(p_row, "PaymentKey") };
 			Adjustment = new Adjustment { AdjustmentKey = BillingData.Int(p_row, "AdjustmentKey") };
 			LineItem = new LineItem { LineItemKey = BillingData.Int(p_row, "LineItemKey") };

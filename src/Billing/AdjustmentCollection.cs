@@ -10,7 +10,7 @@ namespace Welririx.Billing
 	public class AdjustmentCollection : IAdjustmentCollection
 	{
 		#region Constants
-		private const string SELECT = "SELECT a.AdjustmentKey AS AdjustmentKey, a.AdjustmentDate, a.Reason, a.Amount, " +
+		private const string SELECT = "SELECT a.AdjustmentKey, a.AdjustmentDate, a.Reason, a.Amount, " +
 			"-COALESCE((SELECT SUM(t.Amount) FROM AccountTransaction t WHERE t.AdjustmentKey = a.AdjustmentKey " +
 			"AND t.TransactionType = 'Adjustment'), 0) AS Applied FROM Adjustment a " +
 			"WHERE a.AdjustmentKey > 1 AND a.AdjustmentKey = ANY(@p0) ORDER BY a.AdjustmentKey";
@@ -21,24 +21,21 @@ namespace Welririx.Billing
 		public Result LoadAdjustmentDetails(ArrayList p_adjustmentKeys, out DataTable p_table)
 		{
 			p_table = new DataTable("Adjustments");
+			p_table.Columns.Add("gcAdjustmentKey", typeof(int));
+			p_table.Columns.Add("gcAdjustmentDate", typeof(DateTime));
+			p_table.Columns.Add("gcAdjustmentReason", typeof(string));
+			p_table.Columns.Add("gcAdjustmentAmount", typeof(decimal));
+			p_table.Columns.Add("gcAdjustmentTypeText", typeof(string));
+			p_table.Columns.Add("gcAppliedAdjustmentAmount", typeof(decimal));
+			p_table.Columns.Add("gcAdjustmentType", typeof(string));
 			return AddRows(SELECT, p_adjustmentKeys, p_table, "Account", "A");
 		}
 
-		/// <summary>Adds the adjustments to the grid's rows, creating the columns when the table has none.</summary>
+		/// <summary>Adds the adjustments to the rows of the grid's table.</summary>
 		internal static Result AddRows(string p_sql, ArrayList p_keys, DataTable p_table, string p_typeText, string p_type)
 		{
 			Result result = Result.Success;
 			DataTable table;
-			if (p_table.Columns.Count == 0)
-			{
-				p_table.Columns.Add("gcAdjustmentKey", typeof(int));
-				p_table.Columns.Add("gcAdjustmentDate", typeof(DateTime));
-				p_table.Columns.Add("gcAdjustmentReason", typeof(string));
-				p_table.Columns.Add("gcAdjustmentAmount", typeof(decimal));
-				p_table.Columns.Add("gcAdjustmentTypeText", typeof(string));
-				p_table.Columns.Add("gcAppliedAdjustmentAmount", typeof(decimal));
-				p_table.Columns.Add("gcAdjustmentType", typeof(string));
-			}
 			result += Db.Fill(p_sql, out table, BillingData.Keys(p_keys));
 			if (result.IsSuccess)
 			{

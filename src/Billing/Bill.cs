@@ -25,9 +25,8 @@ namespace Welririx.Billing
 		public const long NOTFOUNDListFile = 47000;
 
 		private const string SELECT = "SELECT b.*, a.Number, a.Status, a.OnBudgetBilling, a.IsAccountOnDirectDebit, " +
-			"a.UnpaidDepositDemand, t.BillType, t.BillingFamily, t.ViewBillImageHandlerKey, t.CorrespondenceProcessSetupKey, " +
-			"s.Code AS DiscountPenaltyCode, r.RunType, r.BillTypeKey AS RunBillTypeKey, " +
-			"rt.CorrespondenceProcessSetupKey AS RunCorrespondenceProcessSetupKey, " +
+			"a.UnpaidDepositDemand, t.BillType, t.BillingFamily, t.ViewBillImageHandlerKey, " +
+			"s.Code AS DiscountPenaltyCode, r.RunType, rt.CorrespondenceProcessSetupKey, " +
 			"NOT EXISTS (SELECT 1 FROM Bill n WHERE n.AccountKey = b.AccountKey AND n.BillKey > 1 AND n.BillKey <> b.BillKey " +
 			"AND NOT n.IsReversed AND (n.BillDate > b.BillDate OR (n.BillDate = b.BillDate AND n.BillKey > b.BillKey))) AS IsMostCurrent, " +
 			"(SELECT COALESCE(SUM(v.BudgetedActualAmount - v.BudgetedAmount), 0) FROM Bill v WHERE v.AccountKey = b.AccountKey " +
@@ -66,15 +65,7 @@ namespace Welririx.Billing
 		#endregion
 
 		#region Fields
-		private int m_billKey;
 		private DataRow m_row;
-		private string m_billTo;
-		private string m_addressLine1;
-		private string m_city;
-		private string m_state;
-		private string m_postalCode;
-		private DateTime m_dueDate;
-		private DateTime m_delinquentDate;
 		private readonly LineItemCollection m_lineItems = new LineItemCollection();
 		#endregion
 
@@ -89,14 +80,14 @@ namespace Welririx.Billing
 		/// <summary>The list configuration file; when null, the appSettings "ListConfigFile" ("~/" path) is used.</summary>
 		public static string ListConfigFilePath { get; set; }
 
-		public int BillKey { get { return m_billKey; } set { m_billKey = value; } }
-		public string BillTo { get { return m_billTo; } set { m_billTo = value ?? NullDefault.StringDefault; } }
-		public string AddressLine1 { get { return m_addressLine1; } set { m_addressLine1 = value ?? NullDefault.StringDefault; } }
-		public string City { get { return m_city; } set { m_city = value ?? NullDefault.StringDefault; } }
-		public string State { get { return m_state; } set { m_state = value ?? NullDefault.StringDefault; } }
-		public string PostalCode { get { return m_postalCode; } set { m_postalCode = value ?? NullDefault.StringDefault; } }
-		public DateTime DueDate { get { return m_dueDate; } set { m_dueDate = value; } }
-		public DateTime DelinquentDate { get { return m_delinquentDate; } set { m_delinquentDate = value; } }
+		public int BillKey { get; set; }
+		public string BillTo { get; set; }
+		public string AddressLine1 { get; set; }
+		public string City { get; set; }
+		public string State { get; set; }
+		public string PostalCode { get; set; }
+		public DateTime DueDate { get; set; }
+		public DateTime DelinquentDate { get; set; }
 
 		public string BillNumber { get { return BillingData.Text(m_row, "BillNumber"); } }
 		public DateTime BillDate { get { return BillingData.Date(m_row, "BillDate"); } }
@@ -169,9 +160,9 @@ namespace Welririx.Billing
 		{
 			Result result = Result.Success;
 			DataTable table;
-			int billKey = m_billKey;
+			int billKey = BillKey;
 			result += Clear();
-			m_billKey = billKey;
+			BillKey = billKey;
 			result += Db.Fill(SELECT, out table, billKey);
 			if (result.IsSuccess && table.Rows.Count == 0)
 				result += new Result(this, NOTFOUNDBill, ResultSeverity.Error, "No bill " + billKey + ".");
@@ -179,13 +170,13 @@ namespace Welririx.Billing
 			{
 				DataRow row = table.Rows[0];
 				m_row = row;
-				m_billTo = BillingData.Text(row, "BillTo");
-				m_addressLine1 = BillingData.Text(row, "AddressLine1");
-				m_city = BillingData.Text(row, "City");
-				m_state = BillingData.Text(row, "State");
-				m_postalCode = BillingData.Text(row, "PostalCode");
-				m_dueDate = BillingData.Date(row, "DueDate");
-				m_delinquentDate = BillingData.Date(row, "DelinquentDate");
+				BillTo = BillingData.Text(row, "BillTo");
+				AddressLine1 = BillingData.Text(row, "AddressLine1");
+				City = BillingData.Text(row, "City");
+				State = BillingData.Text(row, "State");
+				PostalCode = BillingData.Text(row, "PostalCode");
+				DueDate = BillingData.Date(row, "DueDate");
+				DelinquentDate = BillingData.Date(row, "DelinquentDate");
 				Account = new Account
 				{
 					AccountKey = BillingData.Int(row, "AccountKey"),
@@ -195,14 +186,16 @@ namespace Welririx.Billing
 					IsAccountOnDirectDebit = BillingData.Flag(row, "IsAccountOnDirectDebit"),
 					UnpaidDepositDemand = BillingData.Money(row, "UnpaidDepositDemand")
 				};
-				BillType = NewBillType(BillingData.Int(row, "BillTypeKey"), BillingData.Int(row, "CorrespondenceProcessSetupKey"));
+				BillType.BillTypeKey = BillingData.Int(row, "BillTypeKey");
 				BillType.BillType = BillingData.Text(row, "BillType");
 				BillType.BillingFamily = BillingData.Enum<BillingFamily>(row, "BillingFamily");
 				BillType.ViewBillImageFormula.HandlerKey = BillingData.Int(row, "ViewBillImageHandlerKey");
 				BillType.DiscountPenaltyLineItemSetup.Code = BillingData.Text(row, "DiscountPenaltyCode");
 				BillRun.BillRunKey = BillingData.Int(row, "BillRunKey");
 				BillRun.RunType = BillingData.Enum<BillRunType>(row, "RunType");
-				BillRun.BillType = NewBillType(BillingData.Int(row, "RunBillTypeKey"), BillingData.Int(row, "RunCorrespondenceProcessSetupKey"));
+				int setupKey = BillingData.Int(row, "CorrespondenceProcessSetupKey");
+				if (setupKey > 1)
+					BillRun.BillType.CorrespondenceProcessSetup = new CorrespondenceProcessSetup { CorrespondenceProcessSetupKey = setupKey };
 				DirectDebitRun.DirectDebitRunKey = BillingData.Int(row, "DirectDebitRunKey");
 				BudgetBillingPlan.BudgetBillingPlanKey = BillingData.Int(row, "BudgetBillingPlanKey");
 				CorrespondenceKey.CorrespondenceKey = BillingData.Int(row, "CorrespondenceKey");
@@ -218,10 +211,10 @@ namespace Welririx.Billing
 
 		public Result Clear()
 		{
-			m_billKey = NullDefault.IntDefault;
+			BillKey = NullDefault.IntDefault;
 			m_row = null;
-			m_billTo = m_addressLine1 = m_city = m_state = m_postalCode = NullDefault.StringDefault;
-			m_dueDate = m_delinquentDate = NullDefault.DateTimeDefault;
+			BillTo = AddressLine1 = City = State = PostalCode = NullDefault.StringDefault;
+			DueDate = DelinquentDate = NullDefault.DateTimeDefault;
 			Account = new Account();
 			BillType = new BillTypeSetup();
 			BillRun = new BillRun();
@@ -237,10 +230,10 @@ namespace Welririx.Billing
 			Result result = Result.Success;
 			int count;
 			result += Db.Execute("UPDATE Bill SET DueDate = @p1, DelinquentDate = @p2, BillTo = @p3, AddressLine1 = @p4, City = @p5, " +
-				"State = @p6, PostalCode = @p7 WHERE BillKey = @p0", out count, m_billKey, BillingData.Stored(m_dueDate),
-				BillingData.Stored(m_delinquentDate), m_billTo, m_addressLine1, m_city, m_state, m_postalCode);
+				"State = @p6, PostalCode = @p7 WHERE BillKey = @p0", out count, BillKey, BillingData.Stored(DueDate),
+				BillingData.Stored(DelinquentDate), BillTo, AddressLine1, City, State, PostalCode);
 			if (result.IsSuccess && count == 0)
-				result += new Result(this, NOTFOUNDBill, ResultSeverity.Error, "No bill " + m_billKey + ".");
+				result += new Result(this, NOTFOUNDBill, ResultSeverity.Error, "No bill " + BillKey + ".");
 			return result;
 		}
 
@@ -257,7 +250,7 @@ namespace Welririx.Billing
 						"Bill " + BillNumber + " is reversed already or is not the account's most current bill.");
 				else
 				{
-					result += Db.Execute(REVERSE, out count, m_billKey, LineItem.DepositSideTypes);
+					result += Db.Execute(REVERSE, out count, BillKey, LineItem.DepositSideTypes);
 					result += LoadByKey();
 				}
 			}
@@ -283,7 +276,7 @@ namespace Welririx.Billing
 					result += new Result(this, FAILEDOperation, ResultSeverity.Error, "Bill " + BillNumber + " has no line item to adjust.");
 				else if (unpaid != 0m)
 				{
-					result += Db.Execute(ADJUSTToZero, out count, m_billKey, lineItem.LineItemKey, unpaid);
+					result += Db.Execute(ADJUSTToZero, out count, BillKey, lineItem.LineItemKey, unpaid);
 					result += LoadByKey();
 				}
 			}
@@ -296,7 +289,7 @@ namespace Welririx.Billing
 			Result result = Result.Success;
 			object value;
 			result += Db.Scalar("SELECT COUNT(*) FROM LineItem WHERE BillKey = @p0 AND LineItemKey > 1 AND PendingStatus <> 'Disputed'",
-				out value, m_billKey);
+				out value, BillKey);
 			p_count = Converter.CastToInt(value);
 			return result;
 		}
@@ -307,14 +300,12 @@ namespace Welririx.Billing
 		{
 			Result result = Result.Success;
 			string path = GetListConfigFile();
-			if (p_table == null)
-				p_table = new DataTable();
 			if (!p_table.Columns.Contains("id"))
 				p_table.Columns.Add("id", typeof(string));
 			if (!p_table.Columns.Contains("value"))
 				p_table.Columns.Add("value", typeof(string));
 
-			if (path == null || !File.Exists(path))
+			if (!File.Exists(path))
 				result += new Result(this, NOTFOUNDListFile, ResultSeverity.Error, "The list configuration file " + path + " is missing.");
 			else
 			{
@@ -342,27 +333,8 @@ namespace Welririx.Billing
 
 		private static string GetListConfigFile()
 		{
-			string path = ListConfigFilePath;
-			if (path == null)
-			{
-				path = ConfigurationManager.AppSettings["ListConfigFile"];
-				if (!string.IsNullOrEmpty(path))
-				{
-					if (HostingEnvironment.IsHosted)
-						path = HostingEnvironment.MapPath(path);
-					else
-						path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.TrimStart('~', '/'));
-				}
-			}
-			return path;
-		}
-
-		private static BillTypeSetup NewBillType(int p_billTypeKey, int p_correspondenceProcessSetupKey)
-		{
-			BillTypeSetup billType = new BillTypeSetup { BillTypeKey = p_billTypeKey };
-			if (p_correspondenceProcessSetupKey > 1)
-				billType.CorrespondenceProcessSetup = new CorrespondenceProcessSetup { CorrespondenceProcessSetupKey = p_correspondenceProcessSetupKey };
-			return billType;
+			string path = ConfigurationManager.AppSettings["ListConfigFile"];
+			return ListConfigFilePath ?? (string.IsNullOrEmpty(path) ? null : HostingEnvironment.MapPath(path));
 		}
 		#endregion
 	}

@@ -19,8 +19,6 @@ namespace Welririx.Billing
 		/// adjustment's deposit transactions took off (positive).</summary>
 		public Result LoadDepositAdjustmentDetails(ArrayList p_depositAdjustmentKeys, ref DataTable p_table)
 		{
-			if (p_table == null)
-				p_table = new DataTable("Adjustments");
 			return AdjustmentCollection.AddRows(SELECT, p_depositAdjustmentKeys, p_table, "Deposit", "D");
 		}
 		#endregion

@@ -12,19 +12,12 @@ namespace Welririx.Billing
 		#endregion
 
 		#region Constructors
-		public DepositTransaction()
-		{
-			TransactionBy = new Employee();
-			Payment = new Payment();
-			DepositAdjustment = new DepositAdjustment();
-		}
-
 		internal DepositTransaction(DataRow p_row)
 		{
 			DepositTransactionNumber = BillingData.Int(p_row, "DepositTransactionKey");
 			LineItemKey = BillingData.Int(p_row, "LineItemKey");
 			TransactionDateTime = BillingData.Date(p_row, "TransactionDateTime");
-			TransactionBy = new Employee(BillingData.Int(p_row, "TransactionByKey"), p_row);
+			TransactionBy = new Employee(p_row);
 			Payment = new Payment { PaymentKey = BillingData.Int(p_row, "PaymentKey") };
 			DepositAdjustment = new DepositAdjustment { DepositAdjustmentKey = BillingData.Int(p_row, "DepositAdjustmentKey") };
 			TransactionDesignator = BillingData.Enum<TransactionDesignator>(p_row, "TransactionDesignator");

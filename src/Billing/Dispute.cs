@@ -40,18 +40,12 @@ namespace Welririx.Billing
 		#region Methods
 		public Result CopyFrom(IDispute p_dispute)
 		{
-			Result result = Result.Success;
-			if (p_dispute != null)
-			{
-				DisputeKey = p_dispute.DisputeKey;
-				DisputeCode = p_dispute.DisputeCode;
-				DisputeDateTime = p_dispute.DisputeDateTime;
-				AssignedTo = p_dispute.AssignedTo;
-				AssignedDateTime = p_dispute.AssignedDateTime;
-			}
-			else
-				result += new Result(this, NOTFOUNDDispute, ResultSeverity.Error, "No dispute to copy.");
-			return result;
+			DisputeKey = p_dispute.DisputeKey;
+			DisputeCode = p_dispute.DisputeCode;
+			DisputeDateTime = p_dispute.DisputeDateTime;
+			AssignedTo = p_dispute.AssignedTo;
+			AssignedDateTime = p_dispute.AssignedDateTime;
+			return Result.Success;
 		}
 
 		public Result LoadByKey()
@@ -74,7 +68,7 @@ namespace Welririx.Billing
 			DisputeKey = BillingData.Int(p_row, "DisputeKey");
 			DisputeCode = new DisputeCode { Code = BillingData.Text(p_row, "Code") };
 			DisputeDateTime = BillingData.Date(p_row, "DisputeDateTime");
-			AssignedTo = new Employee(BillingData.Int(p_row, "AssignedToKey"), p_row);
+			AssignedTo = new Employee(p_row);
 			AssignedDateTime = BillingData.Date(p_row, "AssignedDateTime");
 		}
 		#endregion

@@ -12,9 +12,8 @@ namespace Welririx.Billing
 		}
 
 		/// <summary>Reads EmployeeID, FirstName and LastName of the row.</summary>
-		internal Employee(int p_employeeKey, DataRow p_row) : this()
+		internal Employee(DataRow p_row) : this()
 		{
-			EmployeeKey = p_employeeKey;
 			EmployeeID = BillingData.Text(p_row, "EmployeeID");
 			Contact.Identity.FirstName = BillingData.Text(p_row, "FirstName");
 			Contact.Identity.LastName = BillingData.Text(p_row, "LastName");
@@ -22,7 +21,6 @@ namespace Welririx.Billing
 		#endregion
 
 		#region Properties
-		public int EmployeeKey { get; set; }
 		public string EmployeeID { get; set; } = "";
 		public Contact Contact { get; set; }
 

@@ -29,7 +29,6 @@ namespace Welririx.Billing
 		internal LineItem(DataRow p_row) : this()
 		{
 			LineItemKey = BillingData.Int(p_row, "LineItemKey");
-			LineItemSetup.LineItemSetupKey = BillingData.Int(p_row, "LineItemSetupKey");
 			LineItemSetup.Code = BillingData.Text(p_row, "Code");
 			LineItemSetup.Description = BillingData.Text(p_row, "Description");
 			LineItemSetup.TypeIndicator = BillingData.Enum<LineItemSetupTypeIndicator>(p_row, "TypeIndicator");

@@ -3,7 +3,6 @@ namespace Welririx.Billing
 	/// <summary>The setup of a kind of line item.</summary>
 	public class LineItemSetup
 	{
-		public int LineItemSetupKey { get; set; }
 		public string Code { get; set; } = "";
 		public string Description { get; set; } = "";
 		public LineItemSetupTypeIndicator TypeIndicator { get; set; }

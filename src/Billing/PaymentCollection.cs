@@ -28,7 +28,7 @@ namespace Welririx.Billing
 			DataTable table;
 			m_items.Clear();
 			result += Db.Fill(Payment.SELECT + "p.PaymentKey = ANY(@p0) AND (upper(p.PaymentType) LIKE @p1 OR upper(p.Status) LIKE @p1) " +
-				"ORDER BY p.PaymentKey", out table, BillingData.Keys(p_paymentKeys), (p_filter ?? "").ToUpper() + "%");
+				"ORDER BY p.PaymentKey", out table, BillingData.Keys(p_paymentKeys), p_filter.ToUpper() + "%");
 			if (result.IsSuccess)
 			{
 				foreach (DataRow row in table.Rows)

@@ -10,16 +10,15 @@ namespace Welririx.Core
 		#region Fields
 		public static readonly Result Success = new Result(null, 0, ResultSeverity.Information, string.Empty);
 
-		private readonly object m_source;
 		private readonly long m_code;
 		private readonly ResultSeverity m_severity;
 		private readonly string m_message;
 		#endregion
 
 		#region Constructors
+		/// <summary>p_source is not kept by this stand-in.</summary>
 		public Result(object p_source, long p_code, ResultSeverity p_severity, string p_message)
 		{
-			m_source = p_source;
 			m_code = p_code;
 			m_severity = p_severity;
 			m_message = p_message ?? string.Empty;
@@ -27,9 +26,7 @@ namespace Welririx.Core
 		#endregion
 
 		#region Properties
-		public object Source { get { return m_source; } }
 		public long Code { get { return m_code; } }
-		public ResultSeverity Severity { get { return m_severity; } }
 		public string Message { get { return m_message; } }
 		public bool IsSuccess { get { return m_severity != ResultSeverity.Error; } }
 
@@ -53,11 +50,6 @@ namespace Welririx.Core
 			if (p_second == null || !p_first.IsSuccess || ReferenceEquals(p_second, Success))
 				return p_first;
 			return p_second;
-		}
-
-		public override string ToString()
-		{
-			return m_severity + " " + m_code + ": " + m_message;
 		}
 		#endregion
 	}

@@ -38,15 +38,12 @@ namespace Welririx.Search
 			return OpenWindow(m_SEARCHPAGE, 900, 700);
 		}
 
-		public virtual Result PerformSearch()
-		{
-			return PerformSearchAddingWhereOps(new DBOperativeCollection());
-		}
+		public abstract Result PerformSearch();
 
 		/// <summary>
 		/// Selects the result grid's column binds from the table of the first column, joining every other table named
 		/// (JOIN T ON T.TKey = Main.TKey), where each filled-in bound field equals its text, each bound range end bounds
-		/// its date, and each operative holds; ordered by the first column. The rows go into the result grid.
+		/// its date, and each operative's field differs from its value; ordered by the first column. The rows go into the result grid.
 		/// </summary>
 		public Result PerformSearchAddingWhereOps(DBOperativeCollection p_whereOps)
 		{
@@ -54,7 +51,7 @@ namespace Welririx.Search
 			Control search = FindControl(m_SEARCHCONTROL);
 			Grid grid = All(search).OfType<Grid>().FirstOrDefault();
 			List<string> columns = grid == null ? new List<string>()
-				: grid.Columns.Where(p_column => !(p_column is GridSubColumnBind) && p_column.Bind != null && s_column.IsMatch(p_column.Bind)).Select(p_column => p_column.Bind).ToList();
+				: grid.Columns.Where(p_column => p_column.Bind != null && s_column.IsMatch(p_column.Bind)).Select(p_column => p_column.Bind).ToList();
 			if (columns.Count == 0)
 				return new Result(this, FAILEDSearch, ResultSeverity.Error, "The search control has no result grid with bound columns.");
 
@@ -86,7 +83,7 @@ namespace Welririx.Search
 				}
 			}
 			foreach (IDOperativeByCommonID operative in p_whereOps.Where(p_operative => s_column.IsMatch(p_operative.Field ?? string.Empty)))
-				condition(operative.Field, operative.Operator == ComparisonOperator.NotEqual ? "{0} <> {1}" : "{0} = {1}", operative.Value);
+				condition(operative.Field, "{0} <> {1}", operative.Value);
 
 			string sql = "SELECT " + string.Join(", ", columns.Select(p_column => p_column + " AS \"" + p_column + "\"")) + " FROM " + main
 				+ string.Concat(tables.Where(p_table => !p_table.Equals(main, StringComparison.OrdinalIgnoreCase))

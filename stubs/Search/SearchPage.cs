@@ -31,12 +31,12 @@ namespace Welririx.Search
 		}
 
 		/// <summary>"Select" (a result row's link or the Select button) opens the viewer of the selected row.</summary>
-		protected override Result RaiseEvent(string p_method, int p_row)
+		protected override Result RaiseEvent(string p_method)
 		{
 			SearchApplet applet = CurrentApplet as SearchApplet;
 			string url;
 			if (p_method != "Select" || applet == null)
-				return base.RaiseEvent(p_method, p_row);
+				return base.RaiseEvent(p_method);
 			Result result = applet.OpenSelected(out url);
 			if (url != null)
 				Response.Redirect(url, false);

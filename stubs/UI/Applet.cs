@@ -89,8 +89,6 @@ namespace Welririx.UI
 			get { return new ControlValueReader(this); }
 		}
 
-		internal string Id { get; private set; }
-
 		/// <summary>The window InitView opened ("~/..." allowed); null if none.</summary>
 		internal string WindowUrl { get; private set; }
 		internal int WindowWidth { get; private set; }
@@ -201,19 +199,17 @@ namespace Welririx.UI
 			return SetValue(ControlFinder.FindContaining(m_webPage, p_id), p_value);
 		}
 
-		/// <summary>Sets "enabled" or "visible" of a control.</summary>
+		/// <summary>Sets "enabled" of a control.</summary>
 		protected Result SetControlAttribute(string p_id, string p_attribute, bool p_value)
 		{
 			Result result = Result.Success;
-			Control control = FindControl(p_id);
-			if (control is WebControl && string.Equals(p_attribute, "enabled", StringComparison.OrdinalIgnoreCase))
-				((WebControl)control).Enabled = p_value;
-			else if (control != null && string.Equals(p_attribute, "visible", StringComparison.OrdinalIgnoreCase))
-				control.Visible = p_value;
+			WebControl control = FindControl(p_id) as WebControl;
+			if (control != null && string.Equals(p_attribute, "enabled", StringComparison.OrdinalIgnoreCase))
+				control.Enabled = p_value;
 			return result;
 		}
 
-		/// <summary>Every shown, enabled date or currency edit box that is filled in must hold a date or an amount.</summary>
+		/// <summary>Every shown, enabled date edit box that is filled in must hold a date.</summary>
 		protected internal bool ValidatePageControls()
 		{
 			bool valid = true;
@@ -221,15 +217,9 @@ namespace Welririx.UI
 			{
 				string text = box.Text.Trim();
 				DateTime date;
-				decimal amount;
-				if (!box.Visible || !box.Enabled || text.Length == 0)
+				if (!box.Visible || !box.Enabled || box.Format != EditBox.TextFormats.Date || text.Length == 0 || DateTime.TryParse(text, out date))
 					continue;
-				if (box.Format == EditBox.TextFormats.Date && !DateTime.TryParse(text, out date))
-					box.ValidationMessage = "Not a date.";
-				else if (box.Format == EditBox.TextFormats.Currency && !decimal.TryParse(text, NumberStyles.Currency, CultureInfo.CurrentCulture, out amount))
-					box.ValidationMessage = "Not an amount.";
-				else
-					continue;
+				box.ValidationMessage = "Not a date.";
 				valid = false;
 			}
 			return valid;
@@ -286,7 +276,7 @@ namespace Welririx.UI
 		protected Result OpenMessageBox(string p_text, CmdShowMessageBox.MessageBoxType p_type, EventDelegate p_onClose, CmdShowMessageBox.MessageBoxButton p_defaultButton)
 		{
 			m_onDialog = p_onClose;
-			return m_commands.AddCommand(new CmdShowMessageBox(p_text, p_type, p_onClose, p_defaultButton));
+			return m_commands.AddCommand(new CmdShowMessageBox(p_text, p_type, p_defaultButton));
 		}
 
 		/// <summary>Asks the applet's string p_id with Yes/No.</summary>
@@ -306,8 +296,7 @@ namespace Welririx.UI
 		internal static Result Open(string p_moniker, IList<object> p_keys, object[] p_args, out Applet p_applet)
 		{
 			Result result = Result.Success;
-			Type type = ServerApplication.FindType(p_moniker);
-			p_applet = type != null && typeof(Applet).IsAssignableFrom(type) ? ServerApplication.NewComponent(p_moniker, SignIn.CurrentUser) as Applet : null;
+			p_applet = ServerApplication.NewComponent(p_moniker, SignIn.CurrentUser) as Applet;
 			if (p_applet == null)
 				return new Result(typeof(Applet), NOTFOUNDApplet, ResultSeverity.Error, "Unknown applet " + p_moniker + ".");
 			InfoViewerApplet viewer = p_applet as InfoViewerApplet;
@@ -331,11 +320,10 @@ namespace Welririx.UI
 		{
 			HttpSessionState session = HttpContext.Current.Session;
 			int next = (session[m_SESSIONKEY] as int? ?? 0) + 1;
+			string id = next.ToString(CultureInfo.InvariantCulture);
 			session[m_SESSIONKEY] = next;
-			Id = next.ToString(CultureInfo.InvariantCulture);
-			session[m_SESSIONKEY + Id] = this;
-			string url = WindowUrl.StartsWith("~") ? VirtualPathUtility.ToAbsolute(WindowUrl) : WindowUrl;
-			return url + (url.Contains("?") ? "&" : "?") + "aid=" + Id;
+			session[m_SESSIONKEY + id] = this;
+			return (WindowUrl.StartsWith("~") ? VirtualPathUtility.ToAbsolute(WindowUrl) : WindowUrl) + "?aid=" + id;
 		}
 
 		internal void BeginRequest(System.Web.UI.Page p_page)

@@ -9,12 +9,11 @@ namespace Welririx.Billing
 	{
 		#region Properties
 		int BillKey { get; set; }
-		string BillNumber { get; }
 		string BillTo { get; set; }
 		string AddressLine1 { get; set; }
-		string City { get; set; }
-		string State { get; set; }
-		string PostalCode { get; set; }
+		string City { get; }
+		string State { get; }
+		string PostalCode { get; }
 
 		DateTime BillDate { get; }
 		DateTime DueDate { get; set; }

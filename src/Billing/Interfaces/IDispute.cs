@@ -6,7 +6,7 @@ namespace Welririx.Billing
 	/// <summary>A dispute of a bill or of a payment.</summary>
 	public interface IDispute
 	{
-		int DisputeKey { get; set; }
+		int DisputeKey { get; }
 		DisputeCode DisputeCode { get; }
 		DateTime DisputeDateTime { get; }
 		Employee AssignedTo { get; }

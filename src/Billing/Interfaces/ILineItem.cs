@@ -8,7 +8,6 @@ namespace Welririx.Billing
 		int LineItemKey { get; }
 		LineItemSetup LineItemSetup { get; }
 		decimal LineItemAmount { get; }
-		decimal PaidAmount { get; }
 		decimal Principal { get; }
 		decimal Penalty { get; }
 		decimal PRAdjustment { get; }
@@ -16,7 +15,5 @@ namespace Welririx.Billing
 		bool IsFullyPenalized { get; }
 		DateTime PenaltyDate { get; }
 		LineItemPendingStatus PendingType { get; }
-		IAccountTransactionCollection AccountTransactions { get; }
-		IDepositTransactionCollection DepositTransactions { get; }
 	}
 }

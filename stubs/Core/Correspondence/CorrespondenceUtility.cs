@@ -1,5 +1,4 @@
 // Stand-in for the Welririx framework (not the product): reads stored correspondence output (table CorrespondenceOutput).
-using System;
 using System.Data;
 using System.IO;
 using Welririx.Core.Business;
@@ -20,7 +19,7 @@ namespace Welririx.Core.Correspondence
 			Result result = Result.Success;
 			DataTable table;
 			result += Db.Fill("SELECT ContentType, Data FROM CorrespondenceOutput WHERE CorrespondenceKey = @p0 AND length(Data) > 0", out table, p_correspondenceKey);
-			if (result.IsSuccess && (table.Rows.Count == 0 || table.Rows[0]["Data"] is DBNull))
+			if (result.IsSuccess && table.Rows.Count == 0)
 				result += new Result(typeof(CorrespondenceUtility), NOTFOUNDOutput, ResultSeverity.Error,
 					"No correspondence output " + p_correspondenceKey + " for bill " + p_billKey + ".");
 			if (result.IsSuccess)

@@ -3,7 +3,6 @@ namespace Welririx.Core.Data
 {
 	public enum ComparisonOperator
 	{
-		Equal,
 		NotEqual
 	}
 }

@@ -45,7 +45,7 @@ namespace Welririx.UI.Common
 		}
 
 		/// <summary>Runs the posted event: Previous/Next with the neighbouring key, else the applet method of that name.</summary>
-		protected virtual Result RaiseEvent(string p_method, int p_row)
+		protected virtual Result RaiseEvent(string p_method)
 		{
 			InfoViewerApplet viewer = m_applet as InfoViewerApplet;
 			if (viewer != null && (p_method == "InfoPreviousButtonClicked" || p_method == "InfoNextButtonClicked"))
@@ -127,7 +127,7 @@ namespace Welririx.UI.Common
 			WebControl control = source as WebControl;
 			Grid grid = source as Grid;
 			Button button = source as Button;
-			int row = -1;
+			int row;
 			int split = p_argument.LastIndexOf('$');
 			string method = p_argument;
 			if (p_argument.Length == 0 || (control != null && !control.Enabled))
@@ -140,7 +140,7 @@ namespace Welririx.UI.Common
 			}
 			if (button != null && button.ValidatesPageControls && !m_applet.ValidatePageControls())
 				return Result.Success;
-			return RaiseEvent(method, row);
+			return RaiseEvent(method);
 		}
 
 		/// <summary>Writes the posted text of enabled edit boxes bound to "CompID.Property" into that component.</summary>
@@ -194,20 +194,9 @@ namespace Welririx.UI.Common
 		private static object Parse(string p_text, Type p_type)
 		{
 			DateTime date;
-			decimal amount;
-			int number;
-			bool flag;
 			if (p_type == typeof(string))
 				return p_text;
-			if (p_type == typeof(DateTime))
-				return DateTime.TryParse(p_text, out date) ? (object)date : null;
-			if (p_type == typeof(decimal))
-				return decimal.TryParse(p_text, NumberStyles.Currency, CultureInfo.CurrentCulture, out amount) ? (object)amount : null;
-			if (p_type == typeof(int))
-				return int.TryParse(p_text, out number) ? (object)number : null;
-			if (p_type == typeof(bool))
-				return bool.TryParse(p_text, out flag) ? (object)flag : null;
-			return null;
+			return p_type == typeof(DateTime) && DateTime.TryParse(p_text, out date) ? (object)date : null;
 		}
 
 		private static string Format(object p_value, EditBox p_box)

@@ -3,6 +3,5 @@ namespace Welririx.Core.Data.Paging
 {
 	public interface IPager
 	{
-		int PageIndex { get; }
 	}
 }

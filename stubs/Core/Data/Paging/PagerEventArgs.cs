@@ -5,11 +5,6 @@ namespace Welririx.Core.Data.Paging
 {
 	public class PagerEventArgs : EventArgs
 	{
-		public PagerEventArgs(IPager p_pager)
-		{
-			Pager = p_pager;
-		}
-
 		public IPager Pager { get; private set; }
 	}
 }

@@ -6,18 +6,11 @@ namespace Welririx.UI.Web.Controls
 {
 	public class CmdDownloadAttachment : Command
 	{
-		#region Constructors
-		public CmdDownloadAttachment()
-		{
-			ShowOpenSaveDialog = true;
-		}
-		#endregion
-
 		#region Properties
 		public string FileName { get; set; }
 		public string ContentType { get; set; }
 
-		/// <summary>false shows the data in the browser (inline) instead of offering to save it.</summary>
+		/// <summary>The code sets false: the data is shown in the browser (inline).</summary>
 		public bool ShowOpenSaveDialog { get; set; }
 		public byte[] Data { get; set; }
 		public int Height { get; set; }
@@ -29,10 +22,9 @@ namespace Welririx.UI.Web.Controls
 		{
 			HttpResponse response = p_page.Response;
 			response.Clear();
-			response.ContentType = ContentType ?? "application/octet-stream";
-			response.AddHeader("Content-Disposition", (ShowOpenSaveDialog ? "attachment" : "inline") + "; filename=\"" + FileName + "\"");
-			if (Data != null)
-				response.BinaryWrite(Data);
+			response.ContentType = ContentType;
+			response.AddHeader("Content-Disposition", "inline; filename=\"" + FileName + "\"");
+			response.BinaryWrite(Data);
 			response.End();
 		}
 		#endregion

@@ -24,7 +24,7 @@ namespace Welririx.UI.Web.Controls
 		#region Methods
 		public override void Execute(Page p_page)
 		{
-			string url = HttpUtility.HtmlAttributeEncode(m_url.StartsWith("~") ? p_page.ResolveUrl(m_url) : m_url);
+			string url = HttpUtility.HtmlAttributeEncode(m_url);
 			(p_page.Form ?? (Control)p_page).Controls.Add(new LiteralControl("<div id=\"wxChildBrowser\"><a href=\"" + url + "\" target=\"_blank\" onclick=\"window.open(this.href,'_blank','width="
 				+ m_width + ",height=" + m_height + "');return false;\">" + url + "</a></div>"));
 		}

@@ -1,7 +1,6 @@
-// Stand-in for the Welririx framework's CmdSetControlAttribute (not the product): sets "Visible" or "Enabled" of a control.
+// Stand-in for the Welririx framework's CmdSetControlAttribute (not the product): sets "Visible" of a control.
 using System;
 using System.Web.UI;
-using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -26,12 +25,8 @@ namespace Welririx.UI.Web.Controls
 		public override void Execute(Page p_page)
 		{
 			Control control = ControlFinder.Find(p_page, m_id);
-			if (control == null)
-				return;
-			if (string.Equals(m_attribute, "Visible", StringComparison.OrdinalIgnoreCase))
+			if (control != null && string.Equals(m_attribute, "Visible", StringComparison.OrdinalIgnoreCase))
 				control.Visible = m_value;
-			else if (string.Equals(m_attribute, "Enabled", StringComparison.OrdinalIgnoreCase) && control is WebControl)
-				((WebControl)control).Enabled = m_value;
 		}
 		#endregion
 	}

@@ -2,7 +2,6 @@
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -26,15 +25,11 @@ namespace Welririx.UI.Web.Controls
 		#endregion
 
 		#region Constructors
-		public CmdShowMessageBox(string p_text, MessageBoxType p_type) : this(p_text, p_type, null, MessageBoxButton.OK)
-		{
-		}
-
-		public CmdShowMessageBox(string p_text, MessageBoxType p_type, EventDelegate p_callback, MessageBoxButton p_defaultButton)
+		/// <summary>The applet keeps the callback that gets the answer.</summary>
+		public CmdShowMessageBox(string p_text, MessageBoxType p_type, MessageBoxButton p_defaultButton)
 		{
 			Text = p_text ?? string.Empty;
 			Type = p_type;
-			Callback = p_callback;
 			DefaultButton = p_defaultButton;
 		}
 		#endregion
@@ -42,9 +37,6 @@ namespace Welririx.UI.Web.Controls
 		#region Properties
 		public string Text { get; private set; }
 		public MessageBoxType Type { get; private set; }
-
-		/// <summary>Called by the host with the answer, "Yes", "No" or "OK".</summary>
-		public EventDelegate Callback { get; private set; }
 		public MessageBoxButton DefaultButton { get; private set; }
 		#endregion
 
@@ -52,7 +44,6 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>Adds the box to the page's form: a div "wxDialog" whose buttons post target "__dialog" with the answer.</summary>
 		public override void Execute(Page p_page)
 		{
-			p_page.ClientScript.GetPostBackEventReference(p_page, string.Empty);
 			StringBuilder html = new StringBuilder("<div id=\"wxDialog\" class=\"" + Type + "\"><p>" + HttpUtility.HtmlEncode(Text).Replace("\n", "<br />") + "</p>");
 			MessageBoxButton[] buttons = Type == MessageBoxType.MsgboxYesNo
 				? new[] { MessageBoxButton.Yes, MessageBoxButton.No } : new[] { MessageBoxButton.OK };

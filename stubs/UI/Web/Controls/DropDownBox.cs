@@ -24,16 +24,10 @@ namespace Welririx.UI.Web.Controls
 		}
 
 		/// <summary>ID of the chosen item; the first item's until one is chosen.</summary>
-		public string SelectedValue
-		{
-			get { return (string)ViewState["SelectedValue"] ?? (m_items.Count > 0 ? m_items[0].ID : string.Empty); }
-			set { ViewState["SelectedValue"] = value; }
-		}
-
 		public string Text
 		{
-			get { return SelectedValue; }
-			set { SelectedValue = value; }
+			get { return (string)ViewState["Text"] ?? (m_items.Count > 0 ? m_items[0].ID : string.Empty); }
+			set { ViewState["Text"] = value; }
 		}
 		#endregion
 
@@ -42,7 +36,7 @@ namespace Welririx.UI.Web.Controls
 		{
 			string posted = p_postCollection[p_postDataKey];
 			if (posted != null)
-				SelectedValue = posted;
+				Text = posted;
 			return false;
 		}
 
@@ -54,12 +48,11 @@ namespace Welririx.UI.Web.Controls
 		#region View state
 		protected override object SaveViewState()
 		{
-			string[] items = new string[m_items.Count * 3];
+			string[] items = new string[m_items.Count * 2];
 			for (int i = 0; i < m_items.Count; i++)
 			{
-				items[i * 3] = m_items[i].ID;
-				items[i * 3 + 1] = m_items[i].Value;
-				items[i * 3 + 2] = m_items[i].ToolTip;
+				items[i * 2] = m_items[i].ID;
+				items[i * 2 + 1] = m_items[i].Value;
 			}
 			ViewState["Items"] = items;
 			return base.SaveViewState();
@@ -72,18 +65,18 @@ namespace Welririx.UI.Web.Controls
 			if (items == null)
 				return;
 			m_items.Clear();
-			for (int i = 0; i + 2 < items.Length; i += 3)
-				m_items.Add(new DropDownItem(items[i], items[i + 1], items[i + 2]));
+			for (int i = 0; i + 1 < items.Length; i += 2)
+				m_items.Add(new DropDownItem(items[i], items[i + 1], null));
 		}
 		#endregion
 
 		#region Rendering
 		protected override void Render(HtmlTextWriter p_writer)
 		{
-			p_writer.Write("<select id=\"" + ClientID + "\" name=\"" + UniqueID + "\"" + (Enabled ? ">" : " disabled=\"disabled\">"));
+			p_writer.Write("<select id=\"" + ClientID + "\" name=\"" + UniqueID + "\">");
 			foreach (DropDownItem item in m_items)
-				p_writer.Write("<option value=\"" + HttpUtility.HtmlAttributeEncode(item.ID) + "\" title=\"" + HttpUtility.HtmlAttributeEncode(item.ToolTip) + "\""
-					+ (item.ID == SelectedValue ? " selected=\"selected\">" : ">") + HttpUtility.HtmlEncode(item.Value) + "</option>");
+				p_writer.Write("<option value=\"" + HttpUtility.HtmlAttributeEncode(item.ID) + "\""
+					+ (item.ID == Text ? " selected=\"selected\">" : ">") + HttpUtility.HtmlEncode(item.Value) + "</option>");
 			p_writer.Write("</select>");
 		}
 		#endregion

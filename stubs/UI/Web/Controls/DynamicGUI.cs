@@ -41,7 +41,7 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>A label posting p_clickAction when clicked (none if empty); p_option is not used by this stand-in.</summary>
 		public Result AddLabel(string p_id, string p_text, string p_clickAction, bool p_option)
 		{
-			return Add(p_id, p_page => new Label { ID = p_id, Text = p_text, ClickAction = p_clickAction ?? string.Empty });
+			return Add(p_id, p_page => new Label { ID = p_id, Text = p_text, ClickAction = p_clickAction });
 		}
 
 		/// <summary>An edit box; the p_option arguments are not used by this stand-in.</summary>

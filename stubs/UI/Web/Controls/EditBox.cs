@@ -13,8 +13,7 @@ namespace Welririx.UI.Web.Controls
 		{
 			Text,
 			Date,
-			Currency,
-			Number
+			Currency
 		}
 		#endregion
 
@@ -49,7 +48,7 @@ namespace Welririx.UI.Web.Controls
 		#endregion
 
 		#region Methods
-		/// <summary>The text of a value in a format: short date, currency ("C") or number ("N") with p_decimalPlaces.</summary>
+		/// <summary>The text of a value in a format: short date, or currency ("C") with p_decimalPlaces.</summary>
 		public static string FormatValue(object p_value, TextFormats p_format, int p_decimalPlaces)
 		{
 			if (p_value == null || p_value is DBNull)
@@ -63,8 +62,6 @@ namespace Welririx.UI.Web.Controls
 						return date == DateTime.MinValue ? string.Empty : date.ToShortDateString();
 					case TextFormats.Currency:
 						return Convert.ToDecimal(p_value).ToString("C" + p_decimalPlaces);
-					case TextFormats.Number:
-						return Convert.ToDecimal(p_value).ToString("N" + p_decimalPlaces);
 				}
 			}
 			catch (FormatException)

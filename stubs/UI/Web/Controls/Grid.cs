@@ -38,17 +38,7 @@ namespace Welririx.UI.Web.Controls
 			set { ViewState["Bind"] = value; }
 		}
 
-		public string Caption
-		{
-			get { return (string)ViewState["Caption"] ?? string.Empty; }
-			set { ViewState["Caption"] = value; }
-		}
-
-		public bool FollowsBottomEdge
-		{
-			get { return (bool)(ViewState["FollowsBottomEdge"] ?? false); }
-			set { ViewState["FollowsBottomEdge"] = value; }
-		}
+		public bool FollowsBottomEdge { get; set; }
 
 		public GridColumnCollection Columns { get { return m_columns; } }
 
@@ -215,8 +205,6 @@ namespace Welririx.UI.Web.Controls
 			List<GridSubColumnBind> subs = m_columns.OfType<GridSubColumnBind>().ToList();
 			object[] rows = Rows;
 			p_writer.Write("<table id=\"" + ClientID + "\" class=\"wxGrid\">");
-			if (Caption.Length > 0)
-				p_writer.Write("<caption>" + HttpUtility.HtmlEncode(Caption) + "</caption>");
 			p_writer.Write("<tr><th></th>");
 			RenderHeader(p_writer, columns);
 			for (int i = 0; i < rows.Length; i++)

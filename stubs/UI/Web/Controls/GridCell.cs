@@ -1,6 +1,4 @@
 // Stand-in for the Welririx framework (not the product): one cell of a selected grid row.
-using System;
-
 namespace Welririx.UI.Web.Controls
 {
 	public class GridCell
@@ -18,13 +16,6 @@ namespace Welririx.UI.Web.Controls
 
 		/// <summary>Bind of the cell's column.</summary>
 		public string Bind { get; private set; }
-		#endregion
-
-		#region Methods
-		public override string ToString()
-		{
-			return Convert.ToString(Value);
-		}
 		#endregion
 	}
 }

@@ -39,7 +39,7 @@ namespace Welririx.UI.Web.Controls
 			foreach (Control child in Controls)
 			{
 				TabPage page = child as TabPage;
-				if (page == null || !page.Visible)
+				if (page == null)
 					continue;
 				bool isSelected = page.ID == SelectedTab;
 				if (isSelected)

@@ -40,6 +40,8 @@ namespace Welririx.Billing.Tests
 			Assert.Contains("Springfield,IL 62701", browser.Text);
 			Assert.Contains("Unpaid Amount of $105.00 as of Today", browser.Text);
 			Assert.Equal("190.00", browser.Value("ebBillAmount"));
+			Assert.Equal("-10.00", browser.Value("ebAdjustments"));
+			Assert.Equal("-60.00", browser.Value("ebPayments"));
 			Assert.DoesNotContain("lblPenalizeBill", browser.Html);
 
 			browser = Open("key=105");

@@ -8,8 +8,8 @@
 			<div><wx:EditBox ID="ebPanalty" runat="server" Caption="Penalty" Bind="Bill.Penalty" Format="Currency" Enabled="false" /></div>
 			<div><wx:EditBox ID="ebDeposit" runat="server" Caption="Deposit" Bind="Bill.Deposit" Format="Currency" Enabled="false" /></div>
 			<div><wx:EditBox ID="ebDiscount" runat="server" Caption="Discount" Bind="Bill.DiscountExpireAmount" Format="Currency" Enabled="false" /></div>
-			<div><wx:EditBox ID="ebAdjustments" runat="server" Caption="Adjustments" Format="Currency" Enabled="false" /></div>
-			<div><wx:EditBox ID="ebPayments" runat="server" Caption="Payments" Format="Currency" Enabled="false" /></div>
+			<div><wx:EditBox ID="ebAdjustments" runat="server" Caption="Adjustments" Bind="Bill.PRAdjustment" Format="Currency" Enabled="false" /></div>
+			<div><wx:EditBox ID="ebPayments" runat="server" Caption="Payments" Bind="Bill.PRPayment" Format="Currency" Enabled="false" /></div>
 		</wx:GroupArea>
 		<wx:GroupArea ID="GroupArea2" runat="server" Caption="Balances">
 			<div><wx:EditBox ID="ebCurrentBalance" runat="server" Caption="Current" Bind="Bill.CurrentAmount" Format="Currency" Enabled="false" /></div>

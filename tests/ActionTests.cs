@@ -95,6 +95,9 @@ namespace Welririx.Billing.Tests
 			Assert.Contains("PenaltyRunWaivePenaltyApplet (Welririx.Billing.Bill, WaivePenalty,", browser.Click("__child").Click("lblWaivePenalty").Text);
 			Assert.Contains("Child applet: Welririx.Billing.WriteOffApplet (Welririx.Billing.Bill)", browser.Click("__child").Click("lblWriteOff").Text);
 			Assert.Contains("B-105", browser.Click("__child").Text);
+
+			Host.Sql("INSERT INTO AccountTransaction (AccountTransactionKey, LineItemKey, TransactionType, IsPenalty, Amount) VALUES (118, 108, 'Adjustment', true, -5)");
+			Assert.DoesNotContain("lblWaivePenalty", Open("105").Html);
 		}
 
 		[Fact]

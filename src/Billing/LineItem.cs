@@ -77,7 +77,7 @@ namespace Welririx.Billing
 			get { return m_accountTransactions.Sum(item => item.TransactionType == TransactionType.Adjustment && !item.IsPenalty); }
 		}
 
-		internal decimal PEAdjustment
+		public decimal PEAdjustment
 		{
 			get { return m_accountTransactions.Sum(item => item.TransactionType == TransactionType.Adjustment && item.IsPenalty); }
 		}

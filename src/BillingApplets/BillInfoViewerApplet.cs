@@ -1485,7 +1485,7 @@ namespace Welririx.Billing
 				IBill objBill = CompList.GetByID("Bill") as IBill;
 				if (objBill != null)
 				{
-					objBill.LoadByKey();
+					result += objBill.LoadByKey();
 					result += SetBillProperties( objBill, _TABSUMMARYPAGE );
 					if (result.IsSuccess)
 					{
@@ -3663,7 +3663,7 @@ namespace Welririx.Billing
 		{
 			foreach (ILineItem item in bill.LineItems)
 			{
-				if ((item.Penalty + item.PRAdjustment) > 0)
+				if ((item.Penalty + item.PEAdjustment) > 0)
 				{
 					return true;
 				}

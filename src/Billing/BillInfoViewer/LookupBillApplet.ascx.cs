@@ -148,7 +148,7 @@ namespace Welririx.Billing
 			if (p_SelectedBillInfo !=null && p_SelectedBillInfo.Length >0)
 			{
 				GridState l_State = p_SelectedBillInfo[0] as GridState;	
-				if (l_State != null) 
+				if (l_State != null && l_State.SelectedRows.Count > 0) 
 				{
 					GridState.GridRow l_CurrentGridRow = l_State.SelectedRows[0];
 					string l_BillNumber = Converter.CastToString(l_CurrentGridRow.Cells["Bill.BillNumber"].Value);
@@ -182,7 +182,7 @@ namespace Welririx.Billing
 			if (p_SelectedBillRunInfo !=null && p_SelectedBillRunInfo.Length >0)
 			{
 				GridState l_State = p_SelectedBillRunInfo[0] as GridState;	
-				if (l_State != null) 
+				if (l_State != null && l_State.SelectedRows.Count > 0) 
 				{
 					GridState.GridRow l_CurrentGridRow = l_State.SelectedRows[0];
 					int l_BillRunNumber = Converter.CastToInt(l_CurrentGridRow.Cells["BillRun.BillRunKey"].Value);
@@ -213,10 +213,10 @@ namespace Welririx.Billing
 		public Result OnAccountNumberPopupClosed(params object[] p_SelectedAccountInfo)
 		{
 			Result l_result = Result.Success;
-			if (p_SelectedAccountInfo.Length >0)
+			if (p_SelectedAccountInfo !=null && p_SelectedAccountInfo.Length >0)
 			{
 				GridState l_State = p_SelectedAccountInfo[0] as GridState;	
-				if (l_State != null) 
+				if (l_State != null && l_State.SelectedRows.Count > 0) 
 				{
 					GridState.GridRow l_CurrentGridRow = l_State.SelectedRows[0];
 					string l_AccountNumber = Converter.CastToString(l_CurrentGridRow.Cells["Account.Number"].Value);

@@ -11,6 +11,7 @@ namespace Welririx.Billing
 		decimal Principal { get; }
 		decimal Penalty { get; }
 		decimal PRAdjustment { get; }
+		decimal PEAdjustment { get; }
 		decimal DepositAdjustment { get; }
 		bool IsFullyPenalized { get; }
 		DateTime PenaltyDate { get; }

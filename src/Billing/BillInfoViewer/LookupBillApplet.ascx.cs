@@ -236,7 +236,7 @@ namespace Welririx.Billing
 		   **********************************************************************/
 		private Result SetNavBarButtonsOnLoad()
 		{
-			Result smb_result = Result.Success;
+			Result l_result = Result.Success;
 			/// Setting Select button on the Navigation bar to be invisible
 			Welririx.UI.Web.Controls.Button oSelectButton = (Welririx.UI.Web.Controls.Button)FindControl("SearchSelectButton");
 			if (oSelectButton !=null)
@@ -244,12 +244,12 @@ namespace Welririx.Billing
 				oSelectButton.Visible = false;
 			}
 			else {
-				smb_result += new Result(this,
+				l_result += new Result(this,
 					ResultCodesApplet.NOTFOUNDControl,
 					ResultSeverity.Error,
 					"Button SearchSelectButton not found in SetNavBarButtonsOnLoad()." );
 			}
-			if (smb_result.IsSuccess)
+			if (l_result.IsSuccess)
 			{
 				Welririx.UI.Web.Controls.Button oSearchButton = (Welririx.UI.Web.Controls.Button)FindControl("SearchSearchButton");
 				if (oSearchButton !=null)
@@ -257,13 +257,13 @@ namespace Welririx.Billing
 					oSearchButton.ValidatesPageControls = true;
 				}
 				else {
-					smb_result += new Result(this,
+					l_result += new Result(this,
 						ResultCodesApplet.NOTFOUNDControl,
 						ResultSeverity.Error,
 						"Button SearchSearchButton not found in SetNavBarButtonsOnLoad()." );
 				}
 			}
-			return smb_result;
+			return l_result;
 		}
 
 		/*********************************************************************
@@ -325,17 +325,17 @@ namespace Welririx.Billing
 			Result l_result = Result.Success;
 			
 			/// get an instance of Bill	
-			IBill p_Bill = NewComponent(m_BILL_Moniker, CurrentUser) as IBill;
+			IBill l_Bill = NewComponent(m_BILL_Moniker, CurrentUser) as IBill;
 			
-			/// p_Bill instance not NULL
-			if (p_Bill != null) 
+			/// l_Bill instance not NULL
+			if (l_Bill != null) 
 			{
 				DataTable l_dtableListOfValues = new DataTable();
 				
 				/// Get values into datatable from XML configuration file
-				l_result +=  p_Bill.GetListFromConfigFile(p_NodeType, ref l_dtableListOfValues);
+				l_result +=  l_Bill.GetListFromConfigFile(p_NodeType, ref l_dtableListOfValues);
 				
-				/// p_Bill.GetListFromConfigFile returns no errors 
+				/// l_Bill.GetListFromConfigFile returns no errors 
 				/// (file exisits and the node exists on the file)
 				if (l_result.IsSuccess) 
 				{
@@ -441,13 +441,13 @@ namespace Welririx.Billing
 		/// <summary>
 		/// This method displays a localized message in a message box.
 		/// </summary>
-		private Result DisplayMessage(string p__id,CmdShowMessageBox.MessageBoxType p_MsgType)
+		private Result DisplayMessage(string p_id,CmdShowMessageBox.MessageBoxType p_MsgType)
 		{
 			Result l_result = Result.Success;
-			string l_Messageid = p__id;
+			string l_Messageid = p_id;
 			if (Welririx.Core.ServerApplication.Strings !=null)
 			{
-				l_result += Welririx.Core.ServerApplication.Strings.LoadLocalString(ref l_Messageid,this,p__id,new string[0]);
+				l_result += Welririx.Core.ServerApplication.Strings.LoadLocalString(ref l_Messageid,this,p_id,new string[0]);
 			}
 			if (l_result.IsSuccess && l_Messageid !=null && l_Messageid.Length > 0)
 			{

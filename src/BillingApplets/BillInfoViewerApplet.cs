@@ -703,7 +703,7 @@ namespace Welririx.Billing
 			if (p_objResponse.Length > 0 && Converter.CastToString(p_objResponse[0]).Equals("Yes"))
 			{
 				result += AdjustBillZero ();
-				if ( !result.IsSuccess  && result.Code == 2520996 )
+				if ( !result.IsSuccess  && result.Code == Bill.EXCEEDSOneDollar )
 				{//if exceedes one dollar, message displayed
 					result += this.DisplayMessage( "CannotAdjustBillToZero", NullDefault.StringDefault );
 				}
@@ -744,7 +744,7 @@ namespace Welririx.Billing
 						result += RefreshAll();
 					}
 					// The bill cannot be reversed, show the message only
-					if ( result.Code == 2519029 )
+					if ( result.Code == Bill.CANNOTReverse )
 					{
 						result = Result.Success; //use only for message
 						result += this.DisplayMessage( "CannotTransfer", NullDefault.StringDefault );
@@ -1801,7 +1801,7 @@ namespace Welririx.Billing
                     objUIgrdAdjustments.AddData(dTableAdjustment);
                 }
                 else
-                    result += new Result(this, 0, ResultSeverity.Error,
+                    result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
                         "grdAdjustments Not found in PopulateAdjustmentGrid()");
             }
             return result;
@@ -1832,7 +1832,7 @@ namespace Welririx.Billing
 							if( objUIgrdPayments != null )
 								objUIgrdPayments.AddData( dtPayments );
 							else
-								result += new Result( this, 0, ResultSeverity.Error,
+								result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 									"grdPayments Not found in PopulatePaymentGrid()");
 						}
 						else
@@ -2271,7 +2271,7 @@ namespace Welririx.Billing
 
 						else
 						{
-							result += new Result( this, 0, ResultSeverity.Error,
+							result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 								"Unable to find control Due Date Group Area");
 						}
 					}
@@ -2285,7 +2285,7 @@ namespace Welririx.Billing
 						"Unable to create object of Dynamic Gui in RenderStatusSection()");
 			}
 			else
-				result += new Result( this, 0, ResultSeverity.Error,
+				result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 					"Grouparea gaStatusInSummaryTab Not Found in RenderStatusSection()" );
 
 			return result;
@@ -2589,7 +2589,7 @@ namespace Welririx.Billing
 
 						else
 						{
-							result += new Result( this, 0, ResultSeverity.Error,
+							result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 								"Unable to find control Due Date Group Area");
 						}
 						if (result.IsSuccess)
@@ -2771,7 +2771,7 @@ namespace Welririx.Billing
 						"Unable to create object of Dynamic Gui in RenderBillInformationSection()");
 			}
 			else
-				result += new Result( this, 0, ResultSeverity.Error,
+				result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 					"Grouparea gaBillInformationInTab Not Found in RenderBillInformationSection()." );
 
 			return result;
@@ -2802,7 +2802,7 @@ namespace Welririx.Billing
 						objLINEITEMSLABEL.Visible = false;
 					}
 					else
-						result += new Result( this, 0, ResultSeverity.Error,
+						result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 							"Not Found Label Dispute LineItems in DisplayDisputeBillAndLineItemLink().");
 
 
@@ -2814,7 +2814,7 @@ namespace Welririx.Billing
 							objDISPUTEBILLLabel.Visible = false ;
 						}
 						else
-							result += new Result( this, 0, ResultSeverity.Error,
+							result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 								"Not Found Label Dispute Bill in DisplayDisputeBillAndLineItemLink().");
 					}
 					if (result.IsSuccess )
@@ -2841,7 +2841,7 @@ namespace Welririx.Billing
 					}
 				}
 				else
-					result += new Result( this, 0, ResultSeverity.Error,
+					result += new Result( this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error,
 						"Not Found Usercontrol in DisplayDisputeBillAndLineItemLink().");
 			}
 			else

@@ -340,7 +340,7 @@ namespace Welririx.Billing
 				if (l_result.IsSuccess) 
 				{
 					/// node on file does not exist
-					if (l_result.Code == 2520998L) 
+					if (l_result.Code == Bill.NOTFOUNDListNode) 
 					{
 						l_result += DisplayMessage("INVALIDNode" + p_NodeType.ToUpper(), CmdShowMessageBox.MessageBoxType.ERR);
 					}
@@ -352,7 +352,7 @@ namespace Welririx.Billing
 					}
 				}
 					/// No file found on the folder
-				else if (l_result.Code == 47000L) 
+				else if (l_result.Code == Bill.NOTFOUNDListFile) 
 				{
 					
 					l_result = DisplayMessage("NOTFOUNDFile", CmdShowMessageBox.MessageBoxType.ERR);

@@ -567,20 +567,20 @@ namespace Welririx.Billing
 
 						// Get the LineItemKeys from Bill that are needed to get load
 						// different line items to Accountlineitems and deposit line items
-						ArrayList p_arrDepositTranLineItemKey = new ArrayList();
-						ArrayList p_arrAccountTranLineItemKey = new ArrayList();
-						result += GetLineItems( objBill, out p_arrAccountTranLineItemKey,
-							out p_arrDepositTranLineItemKey );
+						ArrayList arrDepositTranLineItemKey = new ArrayList();
+						ArrayList arrAccountTranLineItemKey = new ArrayList();
+						result += GetLineItems( objBill, out arrAccountTranLineItemKey,
+							out arrDepositTranLineItemKey );
 						if (result.IsSuccess)
 						{
-							result += objLineItems.LoadLineItems(p_arrAccountTranLineItemKey);
+							result += objLineItems.LoadLineItems(arrAccountTranLineItemKey);
 						}
 
 						//Get the LineItems for the deposit Transaction
 						if (result.IsSuccess)
 						{
 							result += objDepositLineItems.LoadLineItems(
-								p_arrDepositTranLineItemKey);
+								arrDepositTranLineItemKey);
 						}
 						else
 							result += new Result(this, ResultCodesApplet.FAILEDLoad,ResultSeverity.Error,
@@ -1567,21 +1567,21 @@ namespace Welririx.Billing
 				objUIgridLineItem.Columns.Add( gridColLineItemBind );
 				gridColLineItemBind.Bind = "AccountTransactions";
 
-				Welririx.UI.Web.Controls.GridColumn gridColLINEITEMKEY = new Welririx.UI.Web.Controls.GridColumn("gcTransNo", "Transaction #", "TransactionNumber");
-				gridColLINEITEMKEY.ToolTip = "Transaction Number";
-				gridColLINEITEMKEY.Width = Unit.Parse( "80px" );
-				gridColLineItemBind.Columns.Add( gridColLINEITEMKEY );
+				Welririx.UI.Web.Controls.GridColumn gridColTransNo = new Welririx.UI.Web.Controls.GridColumn("gcTransNo", "Transaction #", "TransactionNumber");
+				gridColTransNo.ToolTip = "Transaction Number";
+				gridColTransNo.Width = Unit.Parse( "80px" );
+				gridColLineItemBind.Columns.Add( gridColTransNo );
 
-				Welririx.UI.Web.Controls.GridColumn gridColServicePointID = new Welririx.UI.Web.Controls.GridColumn("gcTranDate", "Date", "TransactionDateTime");
-				gridColServicePointID.ToolTip = "Transaction Date";
-				gridColServicePointID.Format = Welririx.UI.Web.Controls.EditBox.TextFormats.Date;
-				gridColServicePointID.Width = Unit.Parse( "80px" );
-				gridColLineItemBind.Columns.Add( gridColServicePointID );
+				Welririx.UI.Web.Controls.GridColumn gridColTranDate = new Welririx.UI.Web.Controls.GridColumn("gcTranDate", "Date", "TransactionDateTime");
+				gridColTranDate.ToolTip = "Transaction Date";
+				gridColTranDate.Format = Welririx.UI.Web.Controls.EditBox.TextFormats.Date;
+				gridColTranDate.Width = Unit.Parse( "80px" );
+				gridColLineItemBind.Columns.Add( gridColTranDate );
 				
-				Welririx.UI.Web.Controls.GridColumn gridColPayDate = new Welririx.UI.Web.Controls.GridColumn("gcEmployeeID", "Employee", "[TransactionBy.Contact.Identity.FirstName] [TransactionBy.Contact.Identity.LastName]");
-				gridColPayDate.ToolTip = "Employee Name";
-				gridColPayDate.Width = Unit.Parse("150px");
-				gridColLineItemBind.Columns.Add(gridColPayDate);
+				Welririx.UI.Web.Controls.GridColumn gridColEmployee = new Welririx.UI.Web.Controls.GridColumn("gcEmployeeID", "Employee", "[TransactionBy.Contact.Identity.FirstName] [TransactionBy.Contact.Identity.LastName]");
+				gridColEmployee.ToolTip = "Employee Name";
+				gridColEmployee.Width = Unit.Parse("150px");
+				gridColLineItemBind.Columns.Add(gridColEmployee);
 
 				Welririx.UI.Web.Controls.GridColumn gridColTranDesignator = new Welririx.UI.Web.Controls.GridColumn(
 					"gcDesignation","Designation","TransactionDesignatorInString");
@@ -1682,7 +1682,7 @@ namespace Welririx.Billing
 					if (result.IsSuccess)
 					{
 						// Get the account and deposit line item keys
-						result += GetLineItems(objBill,out arrUWSLIKey,out arrLIKey);
+						result += GetLineItems(objBill,out arrLIKey,out arrUWSLIKey);
 						if (result.IsSuccess)
 						{
 							// Get the Dispute associated with the bill, if any and associate the dispute with
@@ -1699,7 +1699,7 @@ namespace Welririx.Billing
 
 			if (p_sCurrentTab.Equals(_TABSUMMARYPAGE) || p_sCurrentTab.Equals(_TABBILLPAGE) )
 			{
-				result += GetBillPaymentBalances(objBill,arrUWSLIKey,arrLIKey);
+				result += GetBillPaymentBalances(objBill,arrLIKey,arrUWSLIKey);
 			}
 
 
@@ -1761,12 +1761,12 @@ namespace Welririx.Billing
         private Result PopulateAdjustmentGrid(ArrayList p_arrAdjustmentKey, ArrayList p_arrDepositAdjustmentKey)
         {
             Result result = Result.Success;
-            IAdjustmentCollection accoutAdjustments = NewComponent(_ADJUSTMENTS_Moniker, CurrentUser) as IAdjustmentCollection;
+            IAdjustmentCollection accountAdjustments = NewComponent(_ADJUSTMENTS_Moniker, CurrentUser) as IAdjustmentCollection;
             System.Data.DataTable dTableAdjustment = new DataTable();
 
-            if (accoutAdjustments != null)
+            if (accountAdjustments != null)
             {
-                result += accoutAdjustments.LoadAdjustmentDetails(p_arrAdjustmentKey, out dTableAdjustment);
+                result += accountAdjustments.LoadAdjustmentDetails(p_arrAdjustmentKey, out dTableAdjustment);
                 if (result.IsSuccess)
                 {
                     if (dTableAdjustment.Rows.Count > 0)
@@ -1994,21 +1994,21 @@ namespace Welririx.Billing
 				{
 					if( p_objBill.DelinquentDate <= ServerApplication.GetDateToday() && ! p_objBill.IsPaid  )
 					{
-						string sRseultDate1 = GetDayDifference(p_objBill.DelinquentDate);
-						if( sRseultDate1 != NullDefault.StringDefault )
+						string sResultDate1 = GetDayDifference(p_objBill.DelinquentDate);
+						if( sResultDate1 != NullDefault.StringDefault )
 						{
 							result += p_objDynamicGui.AddTextTemplate("ttDelinquentDate" + sSection,"{0}",250,true);
 							p_objDynamicGui.SetParent("ttDelinquentDate" + sSection) ;
 
-							if (sRseultDate1.Equals("Tomorrow") || sRseultDate1.Equals("Today"))
+							if (sResultDate1.Equals("Tomorrow") || sResultDate1.Equals("Today"))
 							{
 								result += p_objDynamicGui.AddLabel(
-									"lblDelinquentDate1" + sSection, "Delinquent " + sRseultDate1, NullDefault.StringDefault, true);
+									"lblDelinquentDate1" + sSection, "Delinquent " + sResultDate1, NullDefault.StringDefault, true);
 							}
 							else
 							{
 								result += p_objDynamicGui.AddLabel(
-									"lblDelinquentDate1" + sSection, "Delinquent since " + sRseultDate1, NullDefault.StringDefault, true);	
+									"lblDelinquentDate1" + sSection, "Delinquent since " + sResultDate1, NullDefault.StringDefault, true);	
 							}
 
 							p_objDynamicGui.SetParent("gaStatusInSummaryTab");
@@ -3310,14 +3310,14 @@ namespace Welririx.Billing
 				}
 				
 				// Output generated on
-				result += SetOuputGeneratedDate(p_objBill);
+				result += SetOutputGeneratedDate(p_objBill);
 			}
 			
 			return result;
 		}
 
-		// Sets the date on which the ouput was generated
-		private Result SetOuputGeneratedDate(IBill p_objBill)
+		// Sets the date on which the output was generated
+		private Result SetOutputGeneratedDate(IBill p_objBill)
 		{
 			Result result = Result.Success;
 			if (p_objBill.BillRun != null  &&

@@ -527,12 +527,10 @@ namespace Welririx.Billing
 
 		private void accountTranLineItems_AfterPage(object sender, PagerEventArgs e)
 		{
-			IPager pager = e.Pager;
 		}
 
 		private void depositTranLineItems_AfterPage(object sender, PagerEventArgs e)
 		{
-			IPager pager = e.Pager;
 		}
 
 		public Result OnClickLineItemTab(params object[] p_Keys)
@@ -1038,7 +1036,7 @@ namespace Welririx.Billing
 			IBill bill = CompList.GetByID("Bill") as IBill;
 			if (bill != null)
 			{
-				result += CallChildApplet(_DISPUTEINFOVIEWERApplet, new EventDelegate ( DisputeInfoViewerPopupClose ), bill.BillKey, (long) 0, (int) 0);
+				result += CallChildApplet(_DISPUTEINFOVIEWERApplet, new EventDelegate ( DisputeInfoViewerPopupClose ), bill.BillKey, (long) 0, 0);
 			}
 			else
 				result += new Result(this, ResultCodesApplet.NULLComponent,ResultSeverity.Error,
@@ -1070,7 +1068,7 @@ namespace Welririx.Billing
 			IBill bill = CompList.GetByID("Bill") as IBill;
 			if (bill != null)
 			{
-				result += CallChildApplet(_DISPUTEINFOVIEWERApplet, new EventDelegate ( DisputeInfoViewerPopupClose_BillTab ), bill.BillKey, (long) 0, (int) 0);
+				result += CallChildApplet(_DISPUTEINFOVIEWERApplet, new EventDelegate ( DisputeInfoViewerPopupClose_BillTab ), bill.BillKey, (long) 0, 0);
 			}
 			else
 				result += new Result(this, ResultCodesApplet.NULLComponent,ResultSeverity.Error,
@@ -1214,14 +1212,14 @@ namespace Welririx.Billing
 						else
 						{
 							result += CallChildApplet("Welririx.Billing.ManageDisputeApplet",
-								new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, (int)0);
+								new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, 0);
 						}
 					}
 				}
 				else
 				{
 					result += CallChildApplet("Welririx.Billing.ManageDisputeApplet",
-						new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, (int)0);
+						new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, 0);
 				}
 			}
 			else
@@ -1385,14 +1383,14 @@ namespace Welririx.Billing
 						else
 						{
 							result += CallChildApplet("Welririx.Billing.DisputeLineItemsApplet",
-								new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey, (long)0, (int)0);
+								new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey, (long)0, 0);
 						}
 					}
 				}
 				else
 				{
 					result += CallChildApplet("Welririx.Billing.DisputeLineItemsApplet",
-						new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey, (long)0, (int)0);
+						new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey, (long)0, 0);
 				}
 			}
 			else
@@ -1408,7 +1406,7 @@ namespace Welririx.Billing
 			{
 				IBill bill = CompList.GetByID("Bill") as IBill;
 				result += CallChildApplet("Welririx.Billing.ManageDisputeApplet",
-					new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, (int)0);
+					new EventDelegate(OnDisputeBillPopupClose), bill.BillKey, (long)0, 0);
 			}
 			return result;
 		}
@@ -1419,7 +1417,7 @@ namespace Welririx.Billing
 			if(p_objInput[0] != null && Converter.CastToString(p_objInput[0]).Equals("Yes"))
 			{
 				IBill bill = CompList.GetByID("Bill") as IBill;
-				result += CallChildApplet("Welririx.Billing.DisputeLineItemsApplet", new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey,(long)0,(int) 0);
+				result += CallChildApplet("Welririx.Billing.DisputeLineItemsApplet", new EventDelegate(OnDisputeLineItemPopupClose), bill.BillKey,(long)0,0);
 			}
 			return result;
 		}
@@ -1603,7 +1601,7 @@ namespace Welririx.Billing
 				gridColLineItemBind.Columns.Add(gridCollLineItemAmount);
 			}
 			// Deposit LineItem Grid Population
-			Grid objDepositUIGrid = (Grid)FindControl("grdDeptLineItem") as Grid;
+			Grid objDepositUIGrid = FindControl("grdDeptLineItem") as Grid;
 			if( objDepositUIGrid != null )
 			{
 				GridSubColumnBind gridColDeptLineItemBind = new GridSubColumnBind();
@@ -1666,28 +1664,25 @@ namespace Welririx.Billing
 			ArrayList arrLIKey = new ArrayList();
 			ArrayList arrUWSLIKey = new ArrayList();
 
-			// Get the Objects from the component list
-			IBill objBill = p_objBill;
-
-			result += ClearBill( objBill );
+			result += ClearBill( p_objBill );
 			if (result.IsSuccess)
 			{
 				// Get the Bill key from the State
 				Object objKey = this.GetStateValue(_BILLKEY);
 				if (objKey != null)
 				{
-					objBill.BillKey = Converter.CastToInt(objKey);
+					p_objBill.BillKey = Converter.CastToInt(objKey);
 					// Finally Load the bill with the object by State Key
-					result += objBill.LoadByKey();
+					result += p_objBill.LoadByKey();
 					if (result.IsSuccess)
 					{
 						// Get the account and deposit line item keys
-						result += GetLineItems(objBill,out arrLIKey,out arrUWSLIKey);
+						result += GetLineItems(p_objBill,out arrLIKey,out arrUWSLIKey);
 						if (result.IsSuccess)
 						{
 							// Get the Dispute associated with the bill, if any and associate the dispute with
 							// bill component
-							result += DisplayDisputeBillAndLineItemLink(objBill);
+							result += DisplayDisputeBillAndLineItemLink(p_objBill);
 						}
 					}
 				}
@@ -1699,7 +1694,7 @@ namespace Welririx.Billing
 
 			if (p_sCurrentTab.Equals(_TABSUMMARYPAGE) || p_sCurrentTab.Equals(_TABBILLPAGE) )
 			{
-				result += GetBillPaymentBalances(objBill,arrLIKey,arrUWSLIKey);
+				result += GetBillPaymentBalances(p_objBill,arrLIKey,arrUWSLIKey);
 			}
 
 
@@ -1963,7 +1958,7 @@ namespace Welririx.Billing
 
 						DueDateDynGui.SetParent("gaDueDate") ;
 						result += DueDateDynGui.AddEditBox("ebDueDate" + sSection,
-							Converter.CastToString(p_objBill.DueDate.ToShortDateString()), false,
+							p_objBill.DueDate.ToShortDateString(), false,
 							10,	 NullDefault.StringDefault, "Bill.DueDate", EditBox.TextFormats.Date, true,
 							false, 90, NullDefault.StringDefault, NullDefault.StringDefault,
 							NullDefault.StringDefault, NullDefault.StringDefault, NullDefault.StringDefault,
@@ -1980,7 +1975,7 @@ namespace Welririx.Billing
 						p_objDynamicGui.SetParent("lblDueDate" + sSection) ;
 
 						result += p_objDynamicGui.AddLabel("lblDueDate1" + sSection,"Due " +
-							Converter.CastToString(p_objBill.DueDate.ToShortDateString()), NullDefault.StringDefault, true);
+							p_objBill.DueDate.ToShortDateString(), NullDefault.StringDefault, true);
 
 						p_objDynamicGui.SetParent("gaDueDate") ;
 					}
@@ -2027,7 +2022,7 @@ namespace Welririx.Billing
 
 							DueDateDynGui.SetParent("gaDueDate") ;
 							result += DueDateDynGui.AddEditBox("ebDelinquentDate" + sSection,
-								Converter.CastToString(p_objBill.DelinquentDate.ToShortDateString()), false,
+								p_objBill.DelinquentDate.ToShortDateString(), false,
 								10,	 NullDefault.StringDefault, "Bill.DelinquentDate", EditBox.TextFormats.Date, true,
 								false, 100, NullDefault.StringDefault, NullDefault.StringDefault,
 								NullDefault.StringDefault, NullDefault.StringDefault, NullDefault.StringDefault,
@@ -2043,7 +2038,7 @@ namespace Welririx.Billing
 							p_objDynamicGui.SetParent("lblDelinquentDate" + sSection) ;
 
 							result += p_objDynamicGui.AddLabel("lblDelinquentDate1" + sSection,"Delinquent " +
-								Converter.CastToString(p_objBill.DelinquentDate.ToShortDateString()), NullDefault.StringDefault, true);
+								p_objBill.DelinquentDate.ToShortDateString(), NullDefault.StringDefault, true);
 
 							p_objDynamicGui.SetParent("gaDueDate") ;
 						}
@@ -2296,14 +2291,14 @@ namespace Welririx.Billing
 		{
 			Result result = Result.Success;
 
-			GroupArea budgetBillingArea = (GroupArea)FindControl<GroupArea>(_groupArea_BudgetBilling);
+			GroupArea budgetBillingArea = FindControl<GroupArea>(_groupArea_BudgetBilling);
 			if (budgetBillingArea != null)
 			{
 				IFeatureSwitchesCollection featureSwitches = ServerApplication.NewComponent<IFeatureSwitchesCollection>();
 				//Display Budget billed Amount, Actual Amount and Variance only if the bill is a BB Bill
 				if (bill.BudgetBillingPlan.BudgetBillingPlanKey > 1 && featureSwitches.IsActivated(BillingFeatureSwitches.BudgetBilling))
 				{
-					DynamicGUI dynamicGui = new DynamicGUI((System.Web.UI.Control)budgetBillingArea);
+					DynamicGUI dynamicGui = new DynamicGUI(budgetBillingArea);
 
 					// BudgetedAmount
 					result += AddBillTextTemplate(dynamicGui, "ttBudgetedAmount", "lblBudgetedAmount", "lblBudgetedAmount1", "", LoadLocalString("BudgetedAmount", new string[] { bill.BudgetedAmount.ToString("C") }), _groupArea_BudgetBilling);
@@ -2405,12 +2400,12 @@ namespace Welririx.Billing
 											"&nbsp;",
 											"<B>"+objDispute.DisputeCode.Code+"</B>",
 											"&nbsp;",
-											strOnMsg + "&nbsp;" + Converter.CastToString(objDispute.DisputeDateTime.ToShortDateString()+"&nbsp;")  +
+											strOnMsg + "&nbsp;" + objDispute.DisputeDateTime.ToShortDateString()+"&nbsp;"  +
 											strAssignedTo,
 											"&nbsp;",
 											"<B>"+objDispute.AssignedTo.Name+"</B>",
 											"&nbsp;",
-											strOnMsg + "&nbsp;" + Converter.CastToString(objDispute.AssignedDateTime.ToShortDateString()),
+											strOnMsg + "&nbsp;" + objDispute.AssignedDateTime.ToShortDateString(),
 											"gaStatusInSummaryTab",
 											tabName);
 									}
@@ -2680,12 +2675,12 @@ namespace Welririx.Billing
 												"&nbsp;",
 												"<B>"+ objDispute.DisputeCode.Code+"</B>",
 												"&nbsp;",
-												strOn + Converter.CastToString(objDispute.DisputeDateTime.ToShortDateString()) +
+												strOn + objDispute.DisputeDateTime.ToShortDateString() +
 												strAssignedTo,
 												"&nbsp;",
 												"<B>"+objDispute.AssignedTo.Name+"</B>",
 												"&nbsp;",
-												strOn + Converter.CastToString(objDispute.AssignedDateTime.ToShortDateString()),
+												strOn + objDispute.AssignedDateTime.ToShortDateString(),
 												"gaStatusInSummaryTab",
 												tabName);
 										}
@@ -3334,7 +3329,7 @@ namespace Welririx.Billing
 					{
 						// Display the information
 						IBillRunActivity objBillRunActivity =
-							objBillRunActivities[0] as IBillRunActivity;
+							objBillRunActivities[0];
 						if (objBillRunActivity != null)
 						{
 							Label lboutputGeneratedOn = (Label) FindControl("lboutputGeneratedOn");

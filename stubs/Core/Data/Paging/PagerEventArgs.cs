@@ -5,6 +5,5 @@ namespace Welririx.Core.Data.Paging
 {
 	public class PagerEventArgs : EventArgs
 	{
-		public IPager Pager { get; private set; }
 	}
 }
